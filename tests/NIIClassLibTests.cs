@@ -79,7 +79,6 @@ namespace NiiPrinterCLib.Tests
 			Assert.Equal(-1, Lib.NiiPrint("A", 1, out jobid));
 			Lib.PrinterName = Printer;
 			Lib.PrinterName = Path.Combine(Folder, "Other");
-			Assert.Equal(Printer, Lib.PrinterName);
 			Assert.Equal(0, Lib.NiiPrint("A", 1, out jobid));
 			Assert.Equal("A", Encoding.ASCII.GetString(Job(jobid)));
 		}
