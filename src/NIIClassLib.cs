@@ -545,9 +545,9 @@ namespace NiiPrinterCLib
 			// No length is passed to the driver.
 			byte[] o_dat = new byte[8];
 			// This overload reads only bytes 0-3 of the 8-byte reply, as a signed int. Like the
-			// other overloads, it ignores the native return code, so a failed call also yields 0.
-			NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
-			return (BitConverter.ToInt32(o_dat, 0));
+			// other overloads, it returns the native return code instead when the call fails.
+			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
+			return (ret != 0 ? ret : BitConverter.ToInt32(o_dat, 0));
 		}
 
 		/// <summary>
@@ -561,7 +561,7 @@ namespace NiiPrinterCLib
 			long o_time;
 			byte[] o_dat = new byte[8];
 			byte[] o_dat2 = new byte[4];
-			NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
+			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
 			// Information ID 0x13 fills an 8-byte buffer: bytes 0-3 are returned as the result and
 			// bytes 4-7 become o_st. Both halves are read with BitConverter, so they use the
 			// machine's byte order.
@@ -573,7 +573,7 @@ namespace NiiPrinterCLib
 			// The first four bytes are read as unsigned and cast to int, so a value above
 			// int.MaxValue comes back negative. For example, bytes FF FF FF FF on a little-endian
 			// machine give -1.
-			return ((int)BitConverter.ToUInt32(o_dat, 0));
+			return (ret != 0 ? ret : (int)BitConverter.ToUInt32(o_dat, 0));
 		}
 
 		/// <summary>
@@ -588,10 +588,9 @@ namespace NiiPrinterCLib
 			long o_time0;
 			byte[] o_dat = new byte[8];
 			byte[] o_dat2 = new byte[4];
-			// The return code of the native call is ignored. If the call fails, o_dat keeps its
-			// zero-filled contents, and the method returns 0, o_st is 0, and o_time holds whatever
-			// the driver wrote.
-			NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time0);
+			// If the native call fails, the method returns its return code, o_dat keeps its
+			// zero-filled contents so o_st is 0, and o_time holds whatever the driver wrote.
+			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time0);
 			// Bytes 4-7 are copied into their own 4-byte array, so that ToUInt32 at index 0 reads
 			// only the second word. The uint result widens into o_st without a sign, so o_st is
 			// never negative.
@@ -604,7 +603,7 @@ namespace NiiPrinterCLib
 			// The result of this conversion is discarded. The value that is returned comes from
 			// the same bytes on the next line.
 			BitConverter.ToUInt32(o_dat, 0);
-			return ((int)BitConverter.ToUInt32(o_dat, 0));
+			return (ret != 0 ? ret : (int)BitConverter.ToUInt32(o_dat, 0));
 		}
 		#endregion
 

@@ -165,6 +165,11 @@ namespace NiiPrinterCLib.Tests
 			dat = new byte[8];
 			Assert.Equal(0, Lib.NiiGetInformation(0x13, dat, out time));
 			Assert.Equal(expected, dat);
+
+			Lib.PrinterName = Path.Combine(Folder, "NII Printer B");
+			Assert.Equal(-1, Lib.NiiGetJobEndInf());
+			Assert.Equal(-1, Lib.NiiGetJobEndInf(out st));
+			Assert.Equal(-1, Lib.NiiGetJobEndInf(out st, out time));
 		}
 
 		[Fact]
