@@ -10,10 +10,9 @@
  * status of the last job that ended, and <printer>/firmware the checksum of the last firmware sent.
  *
  * Return codes: 0 success, -1 no such printer, -2 bad data, -3 wrong document state,
- * -4 firmware checksum differs.
+ * -4 firmware checksum differs. A cancelled document's job-end result is -5.
  */
 #include <limits.h>
-#include <stdarg.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
