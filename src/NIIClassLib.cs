@@ -585,12 +585,11 @@ namespace NiiPrinterCLib
 		/// <param name="o_time">時間</param>
 		public int NiiGetJobEndInf(out long o_st, out long o_time)
 		{
-			long o_time0;
 			byte[] o_dat = new byte[8];
 			byte[] o_dat2 = new byte[4];
 			// If the native call fails, the method returns its return code, o_dat keeps its
 			// zero-filled contents so o_st is 0, and o_time holds whatever the driver wrote.
-			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time0);
+			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
 			// Bytes 4-7 are copied into their own 4-byte array, so that ToUInt32 at index 0 reads
 			// only the second word. The uint result widens into o_st without a sign, so o_st is
 			// never negative.
@@ -599,10 +598,6 @@ namespace NiiPrinterCLib
 				o_dat2[i - 4] = o_dat[i];
 			}
 			o_st = BitConverter.ToUInt32(o_dat2, 0);
-			o_time = o_time0;
-			// The result of this conversion is discarded. The value that is returned comes from
-			// the same bytes on the next line.
-			BitConverter.ToUInt32(o_dat, 0);
 			return (ret != 0 ? ret : (int)BitConverter.ToUInt32(o_dat, 0));
 		}
 		#endregion
