@@ -546,7 +546,7 @@ namespace NiiPrinterCLib
 			byte[] o_dat = new byte[8];
 			// This overload reads only bytes 0-3 of the 8-byte reply, as a signed int. Like the
 			// other overloads, it returns the native return code instead when the call fails.
-			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
+			int ret = NiiGetInformationA(PrinterNM, 0x13, o_dat, out o_time);
 			return (ret != 0 ? ret : BitConverter.ToInt32(o_dat, 0));
 		}
 
@@ -561,7 +561,7 @@ namespace NiiPrinterCLib
 			long o_time;
 			byte[] o_dat = new byte[8];
 			byte[] o_dat2 = new byte[4];
-			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
+			int ret = NiiGetInformationA(PrinterNM, 0x13, o_dat, out o_time);
 			// Information ID 0x13 fills an 8-byte buffer: bytes 0-3 are returned as the result and
 			// bytes 4-7 become o_st. Both halves are read with BitConverter, so they use the
 			// machine's byte order.
@@ -589,7 +589,7 @@ namespace NiiPrinterCLib
 			byte[] o_dat2 = new byte[4];
 			// If the native call fails, the method returns its return code, o_dat keeps its
 			// zero-filled contents so o_st is 0, and o_time holds whatever the driver wrote.
-			int ret = NiiGetInformationA(PrinterNM, (byte)0x13, o_dat, out o_time);
+			int ret = NiiGetInformationA(PrinterNM, 0x13, o_dat, out o_time);
 			// Bytes 4-7 are copied into their own 4-byte array, so that ToUInt32 at index 0 reads
 			// only the second word. The uint result widens into o_st without a sign, so o_st is
 			// never negative.
