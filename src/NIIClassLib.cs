@@ -35,7 +35,7 @@ namespace NiiPrinterCLib
 		/// <param name="i_x">印刷開始座標（横位置）</param>
 		/// <param name="i_y">印刷開始座標（縦位置）</param>
 		/// <param name="i_file">印刷データ：TRUE=BMPファイル、FALSE=メモリ上のビットマップ</param>
-		/// <param name="o_jobjid">ジョブID</param>
+		/// <param name="o_jobid">ジョブID</param>
 		/// <returns>正常値：ZERO</returns>
 		[DllImport("NiiPrinterLib.dll", EntryPoint = "NiiImagePrint")]
 		private static extern int NiiImagePrintA(
@@ -43,7 +43,7 @@ namespace NiiPrinterCLib
 			IntPtr i_bmp,
 			int i_x, int i_y,
 			bool i_file,
-			out long o_jobjid);
+			out long o_jobid);
 
 		/// <summary>
 		/// [印刷制御 イメージ印刷]
@@ -52,14 +52,14 @@ namespace NiiPrinterCLib
 		/// <param name="i_bmp">ビットマップ情報</param>
 		/// <param name="i_x">印刷開始座標（横位置）</param>
 		/// <param name="i_y">印刷開始座標（縦位置）</param>
-		/// <param name="o_jobjid">ジョブID</param>
+		/// <param name="o_jobid">ジョブID</param>
 		/// <returns>正常値：ZERO</returns>
 		[DllImport("NiiPrinterLib.dll", EntryPoint = "NiiBitImagePrint")]
 		private static extern int NiiBitImagePrintA(
 			[MarshalAs(UnmanagedType.LPStr)] string i_prt,
 			IntPtr i_bmp,
 			int i_x, int i_y,
-			out long o_jobjid);
+			out long o_jobid);
 
 		/// <summary>
 		/// [状態監視 プリンタの状態取得]
@@ -148,7 +148,7 @@ namespace NiiPrinterCLib
 		/// <param name="i_x">印刷開始座標（横位置）</param>
 		/// <param name="i_y">印刷開始座標（縦位置）</param>
 		/// <param name="i_file">印刷データ：0=BMPファイル、1=メモリ上のビットマップ</param>
-		/// <param name="o_jobjid">ジョブID</param>
+		/// <param name="o_jobid">ジョブID</param>
 		/// <returns>正常値：ZERO</returns>
 		[DllImport("NiiPrinterLib.dll", EntryPoint = "NiiImagePrintEx")]
 		private static extern int NiiImagePrintExA(
@@ -156,7 +156,7 @@ namespace NiiPrinterCLib
 			IntPtr i_bmp,
 			int i_x, int i_y,
 			byte i_file,
-			out long o_jobjid);
+			out long o_jobid);
 
 		/// <summary>
 		/// [印刷制御 バーコード印刷]
